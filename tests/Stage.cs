@@ -47,6 +47,31 @@ public abstract class Stage : IDisposable
         return names.Select(n => Make(n)).ToArray();
     }
 
+    /// <summary>The player as a level holds it, with its HUD; its first box is the body, the second the feet.</summary>
+    protected static GameObject Player()
+    {
+        GameObject player = Make("Player", "Player");
+        player.AddComponent<SpriteRenderer>();
+        player.AddComponent<Rigidbody2D>();
+        player.AddComponent<BoxCollider2D>();
+        PlayerMovement move = player.AddComponent<PlayerMovement>();
+        move.animator = player.AddComponent<Animator>();
+        move.button1 = UIButton("Jump");
+        move.boxCollide = player.AddComponent<BoxCollider2D>();
+        PlayerHealth health = player.AddComponent<PlayerHealth>();
+        health.sprite = player.GetComponent<SpriteRenderer>();
+        health.Left = UIButton("Left");
+        health.Right = UIButton("Right");
+        health.Jump = move.button1;
+        health.Book = UIButton("Book");
+        health.hearts = new[] { Add<Image>("Heart 1"), Add<Image>("Heart 2"), Add<Image>("Heart 3") };
+        health.fullHeart = new Sprite();
+        health.halfHeart = new Sprite();
+        health.emptyHeart = new Sprite();
+        health.gameOver = Add<SpriteRenderer>("Game Over").gameObject;
+        return player;
+    }
+
     protected static Button UIButton(string name)
     {
         Button button = Add<Button>(name);
