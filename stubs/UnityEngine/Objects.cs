@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: objects, components and their messages, as the scripts use them.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
