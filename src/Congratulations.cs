@@ -22,9 +22,9 @@ public class Congratulations : MonoBehaviour
     {
         for (int x = 0; x < movement.Length; x++)
         {
-            if (movement[arrayPosition])
+            if (movement[x])
             {
-                stones[arrayPosition].gameObject.transform.Translate(0, 1f * Time.deltaTime, 0);
+                stones[x].gameObject.transform.Translate(0, 1f * Time.deltaTime, 0);
             }
         }
     }
@@ -66,9 +66,10 @@ public class Congratulations : MonoBehaviour
     /// </summary>
     IEnumerator moveStones()
     {
-        movement[arrayPosition] = true;
+        int stone = arrayPosition;
+        movement[stone] = true;
         yield return new WaitForSeconds(.4f);
-        movement[arrayPosition] = false;
+        movement[stone] = false;
     }
     void checkAnswer()
     {
