@@ -157,6 +157,29 @@ public class LevelTests : Stage
     }
 
     [Fact]
+    public void CoinsSaveOnceAndOnlyThroughAWonGate()
+    {
+        GameObject[] coins = Level(out LevelCoins level);
+        level.gateTrigger = gate;
+        Host.Step(0.02f);
+        Host.Touch(body, coins[0].GetComponent<Collider2D>());
+        level.save();
+        Assert.Equal(new[] { false, false, false }, SaveSystem.loadPlayer().acquired);
+
+        coins = Level(out level);
+        level.gateTrigger = gate;
+        Host.Step(0.02f);
+        Host.Touch(body, coins[0].GetComponent<Collider2D>());
+        gate.victory = true;
+        level.save();
+        Host.Touch(body, coins[1].GetComponent<Collider2D>());
+        level.quitSave();
+        Assert.True(coins[1].activeSelf);
+        Assert.Equal(1, SaveSystem.loadPlayer().coinLevel);
+        Assert.Equal(new[] { true, false, false }, SaveSystem.loadPlayer().acquired);
+    }
+
+    [Fact]
     public void GateSavesCoinsForThePlayerOnlyAndTheEndGateEndsTheGame()
     {
         GameObject[] coins = Level(out LevelCoins level);

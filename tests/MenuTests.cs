@@ -118,6 +118,18 @@ public class MenuTests : Stage
     }
 
     [Fact]
+    public void WithNoSavesTheMuseumStartsEmptyAndWritesItsSave()
+    {
+        Assert.Null(SaveSystem.loadPlayer());
+        Assert.Null(SaveSystem.loadPlayerMuseum());
+        MuseumCoins museum = Museum();
+        Host.Step(0.02f);
+        Assert.Equal(0, museum.coinAmount);
+        Assert.False(museum.coinObtained);
+        Assert.Equal(new[] { false, false, false }, SaveSystem.loadPlayerMuseum().unlockedArtifacts);
+    }
+
+    [Fact]
     public void MuseumTakesLevelCoinsOnceAndSpendsThemOnArtifacts()
     {
         LevelCoins level = Add<LevelCoins>("Player");
