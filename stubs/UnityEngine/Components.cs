@@ -59,7 +59,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public float GetFloat(string name) { return (float)parameters[name]; }
-        public bool GetBool(string name) { return (bool)parameters[name]; }
     }
 
     public class AudioClip : Object
