@@ -108,8 +108,11 @@ public class PuzzleTests : Stage
         puzzle.rockBlockage = rock;
         puzzle.solutionText = text;
         Host.Step(0.02f);
-        Visit(player, buttons[0]);
+        Host.Touch(player, buttons[0].GetComponent<BoxCollider2D>());
+        Host.Step(0.02f);
+        // Still on the button just pressed, whose collider went off: the next one counts.
         Visit(player, buttons[1]);
+        Host.Part(player, buttons[0].GetComponent<BoxCollider2D>());
         Host.Step(0.02f);
         Assert.Equal(Color.gray, Shade(lights[1]));
         Visit(player, sign);
