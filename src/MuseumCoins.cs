@@ -171,11 +171,15 @@ public class MuseumCoins : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds rather than replaces, so museum coins loaded earlier in Awake are kept.
+    /// Adds rather than replaces, so museum coins loaded earlier in Awake are kept. The level save
+    /// keeps its coin flags but its count goes to 0, so a level run that writes no new count adds
+    /// nothing.
     /// </summary>
     public void loadPlayer(){
         PlayerData data = SaveSystem.loadPlayer();
         coinAmount = coinAmount + data.coinLevel;
+        data.coinLevel = 0;
+        SaveSystem.SavePlayer(data);
         Debug.Log("load levelCoins to museumCoins");
     }
 

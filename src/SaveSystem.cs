@@ -14,6 +14,13 @@ public static class SaveSystem
         pangalan.Serialize(try1, data);
         try1.Close();
     }
+    public static void SavePlayer(PlayerData data)
+    {
+        BinaryFormatter pangalan = new BinaryFormatter();
+        FileStream try1 = new FileStream(Application.persistentDataPath + "/LevelCoins.epic", FileMode.Create);
+        pangalan.Serialize(try1, data);
+        try1.Close();
+    }
     public static PlayerData loadPlayer()
     {
         string location = Application.persistentDataPath + "/LevelCoins.epic";

@@ -177,5 +177,14 @@ public class MenuTests : Stage
         Host.Step(0.02f);
         Assert.Equal(0, museum.coinAmount);
         Assert.Equal(new[] { true, true, false }, museum.unlocked);
+
+        // A level left with no new coin count, as when the player dies, adds nothing.
+        LoadScene load = Add<LoadScene>("Level Select");
+        load.museumScript = museum;
+        load.loadLevel("Level 1");
+        SceneManager.LoadScene("Main Menu");
+        museum = Museum();
+        Host.Step(0.02f);
+        Assert.Equal(0, museum.coinAmount);
     }
 }
