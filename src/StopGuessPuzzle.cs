@@ -333,12 +333,13 @@ public class StopGuessPuzzle : MonoBehaviour
         solutionText.text = baybayin1[arrayCoroutine1].name.ToString();
 
         switched += 1;
+        int count = switched;
 
         yield return new WaitForSeconds(0.5f);
 
         solutionText.text = "";
 
-        if(switched == 4)
+        if(count == 4)
         {
             checkSolution();
         }
@@ -349,12 +350,13 @@ public class StopGuessPuzzle : MonoBehaviour
         solutionText.text = baybayin2[arrayCoroutine2].name.ToString();
 
         switched += 1;
+        int count = switched;
 
         yield return new WaitForSeconds(0.5f);
 
         solutionText.text = "";
 
-        if(switched == 4)
+        if(count == 4)
         {
             checkSolution();
         }
@@ -365,12 +367,13 @@ public class StopGuessPuzzle : MonoBehaviour
         solutionText.text = baybayin3[arrayCoroutine3].name.ToString();
 
         switched += 1;
+        int count = switched;
 
         yield return new WaitForSeconds(0.5f);
 
         solutionText.text = "";
 
-        if(switched == 4)
+        if(count == 4)
         {
             checkSolution();
         }
@@ -381,12 +384,13 @@ public class StopGuessPuzzle : MonoBehaviour
         solutionText.text = baybayin4[arrayCoroutine4].name.ToString();
 
         switched += 1;
+        int count = switched;
 
         yield return new WaitForSeconds(0.5f);
 
         solutionText.text = "";
 
-        if(switched == 4)
+        if(count == 4)
         {
             checkSolution();
         }

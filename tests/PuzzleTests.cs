@@ -249,10 +249,12 @@ public class PuzzleTests : Stage
         Stop(3, 0);
         Host.Step(1f);
         Assert.Equal("Mali", puzzle.solutionText.text);
-        // Wrong restarts the rows at 2.3 s.
+        // Only the fourth press checks, so wrong restarts the rows once, at 2.3 s.
         Host.Step(0.5f);
         Stop(1, 0);
-        Host.Step(1f);
+        Host.Step(0.55f);
+        Assert.True(rows[0][0].activeSelf);
+        Host.Step(0.45f);
         Stop(0, 1);
         Stop(3, 1);
         Host.Step(1f);
