@@ -40,7 +40,7 @@ public class LevelCoins : MonoBehaviour
             {
                 // The museum count is this run's pickups only, e.g. three coins taken gives 3.
                 museumCoins = 0;
-                for (int x = 0; x < acquired.Length; x++)
+                for (int x = 0; x < coinsGet.Length; x++)
                 {
                     if (coinsGet[x])
                     {
@@ -80,7 +80,7 @@ public class LevelCoins : MonoBehaviour
     }
     void setActivation()
     {
-        for(int x = 0; x < acquired.Length; x++)
+        for(int x = 0; x < coins.Length; x++)
         {
             if (acquired[x])
             {
@@ -96,9 +96,10 @@ public class LevelCoins : MonoBehaviour
     public void loadPlayer()
     {
         PlayerData data = SaveSystem.loadPlayer();
-        // Loaded array replaces the sized one; its length must match the coin count for
-        // setActivation.
+        // Loaded array replaces the sized one; a save written for fewer coins grows to fit these,
+        // and flags past them are kept.
         acquired = data.acquired;
+        System.Array.Resize(ref acquired, Mathf.Max(acquired.Length, coins.Length));
         museumCoins = data.coinLevel;
         setActivation();
         Debug.Log("loaded levelCoins");

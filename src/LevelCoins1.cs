@@ -39,7 +39,7 @@ public class LevelCoins1: MonoBehaviour
             {
                 // Counts only coins grabbed this run, e.g. two grabbed gives 2.
                 museumCoins = 0;
-                for (int x = 0; x < acquired.Length; x++)
+                for (int x = 0; x < coinsGet.Length; x++)
                 {
                     if (coinsGet[x])
                     {
@@ -78,7 +78,7 @@ public class LevelCoins1: MonoBehaviour
     }
     void setActivation()
     {
-        for (int x = 0; x < acquired.Length; x++)
+        for (int x = 0; x < coins.Length; x++)
         {
             if (acquired[x])
             {
@@ -93,8 +93,10 @@ public class LevelCoins1: MonoBehaviour
     public void loadPlayer()
     {
         PlayerData data = SaveSystem.loadPlayer();
-        // Flags come from the shared save; array length must fit the coins found here.
+        // Flags come from the shared save, which another level may have written for fewer or
+        // more coins; it grows to fit the coins found here and keeps the flags past them.
         acquired = data.acquired;
+        System.Array.Resize(ref acquired, Mathf.Max(acquired.Length, coins.Length));
         museumCoins = data.coinLevel;
         setActivation();
         Debug.Log("loaded levelCoins1");

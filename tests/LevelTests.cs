@@ -157,6 +157,35 @@ public class LevelTests : Stage
     }
 
     [Fact]
+    public void CoinFlagsSavedForAnotherCoinCountFitThisLevel()
+    {
+        // Another level saved four flags, its fourth coin taken.
+        LevelCoins before = Add<LevelCoins>("Player");
+        before.acquired = new[] { false, false, false, true };
+        before.savePlayer();
+        GameObject[] coins = Level(out LevelCoins1 other);
+        other.gateTrigger = gate;
+        Host.Step(0.02f);
+        Host.Touch(body, coins[2].GetComponent<Collider2D>());
+        gate.victory = true;
+        other.save();
+        Assert.Equal(1, other.museumCoins);
+
+        // One saved flag, for its first coin, in a level of three.
+        coins = Level(out LevelCoins level);
+        level.gateTrigger = gate;
+        level.acquired = new[] { true };
+        level.savePlayer();
+        Host.Step(0.02f);
+        Host.Touch(body, coins[2].GetComponent<Collider2D>());
+        Assert.Equal(new[] { false, true, false }, coins.Select(c => c.activeSelf));
+        gate.victory = true;
+        level.save();
+        Assert.Equal(new[] { true, false, true }, SaveSystem.loadPlayer().acquired);
+        Assert.Equal(1, SaveSystem.loadPlayer().coinLevel);
+    }
+
+    [Fact]
     public void CoinsSaveOnceAndOnlyThroughAWonGate()
     {
         GameObject[] coins = Level(out LevelCoins level);
