@@ -73,9 +73,8 @@ public class FruitPuzzle : MonoBehaviour
                 pushed++;
                 solutionText.text = solutionText.text + baybayinLetter[x].name.ToString();
             }
-            // Checked inside the loop, so reaching five calls checkSolution once per remaining
-            // iteration.
-            if(pushed == 5)
+            // Checked only on the iteration that appends, so reaching five calls checkSolution once.
+            if(x == currentStone1 && pushed == 5)
             {
                 checkSolution();
             }

@@ -90,7 +90,6 @@ public class GroundButtonPuzzle : MonoBehaviour
         {
             StartCoroutine("wrong");
             StartCoroutine("startAgain");
-            wrongButton();
         }
     }
 
@@ -129,6 +128,9 @@ public class GroundButtonPuzzle : MonoBehaviour
         yield return new WaitForSeconds(1);
         solutionText.color = Color.red;
         solutionText.text = "Mali";
+        // The buttons come back when startAgain clears the text, so no press is lost in between.
+        yield return new WaitForSeconds(1);
+        wrongButton();
     }
     IEnumerator resetSolution()
     {

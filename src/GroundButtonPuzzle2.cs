@@ -95,7 +95,6 @@ public class GroundButtonPuzzle2 : MonoBehaviour
         {
             StartCoroutine("wrong");
             StartCoroutine("startAgain");
-            wrongButton();
         }
     }
 
@@ -132,6 +131,9 @@ public class GroundButtonPuzzle2 : MonoBehaviour
         yield return new WaitForSeconds(1);
         solutionText.color = Color.red;
         solutionText.text = "Mali";
+        // The buttons come back when startAgain clears the text, so no press is lost in between.
+        yield return new WaitForSeconds(1);
+        wrongButton();
     }
     IEnumerator resetSolution()
     {

@@ -91,7 +91,6 @@ public class GroundButtonPuzzle3 : MonoBehaviour
         {
             StartCoroutine("wrong");
             StartCoroutine("startAgain");
-            wrongButton();
         }
     }
 
@@ -127,6 +126,9 @@ public class GroundButtonPuzzle3 : MonoBehaviour
         yield return new WaitForSeconds(1);
         solutionText.color = Color.red;
         solutionText.text = "Mali";
+        // The buttons come back when startAgain clears the text, so no press is lost in between.
+        yield return new WaitForSeconds(1);
+        wrongButton();
     }
     IEnumerator resetSolution()
     {

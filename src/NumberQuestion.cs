@@ -53,6 +53,7 @@ public class NumberQuestion : MonoBehaviour
     }
 
     IEnumerator victory(){
+        sign.GetComponent<BoxCollider2D>().enabled = false;
         yield return new WaitForSeconds(.5f);
         solutionText.color = Color.green;
         solutionText.text = "Mahusay";

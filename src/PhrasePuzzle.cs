@@ -109,17 +109,13 @@ public class PhrasePuzzle : MonoBehaviour
     }
 
     void checkSolution(){
-        // A wrong phrase re-enables all stones and clears the count so the player can try again.
+        // A wrong phrase re-enables all stones and clears the count once its message is gone, so
+        // the player can try again.
         if(solutionText.text == "MAGANDANG ARAW KAPATID"){
             blockRock.SetActive(false);  
             StartCoroutine("victory");
             }else{
             StartCoroutine("wrong");
-            for (int x = 0; x < numberStone.Length; x++){
-                numberStone[x].GetComponent<BoxCollider2D>().enabled = true;
-                switchReady[x] = false;
-                pushed = 0;
-            }
         }
     }
 
@@ -139,6 +135,11 @@ public class PhrasePuzzle : MonoBehaviour
         yield return new WaitForSeconds(1);
         solutionText.color = Color.white;
         solutionText.text = "";
+        for (int x = 0; x < numberStone.Length; x++){
+            numberStone[x].GetComponent<BoxCollider2D>().enabled = true;
+            switchReady[x] = false;
+            pushed = 0;
+        }
     }
 
     IEnumerator reset (){

@@ -52,13 +52,6 @@ public class TimedGuessing : MonoBehaviour
         if(col.gameObject.name == "Sign(TimeGuessPuzzle)" && pushed != 0)
         {
             StartCoroutine("reset");
-
-            for(int j = 0; j < activated.Length; j++)
-            {
-                activated[j] = false;
-
-                pushed = 0;
-            }   
         }
     }
 
@@ -116,6 +109,14 @@ public class TimedGuessing : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
 
         solutionText.text = "";
+
+        // The pushes are cleared with the text, so a push while "Umulit" shows is not counted.
+        for(int j = 0; j < activated.Length; j++)
+        {
+            activated[j] = false;
+
+            pushed = 0;
+        }   
     }
 
     private IEnumerator victory()
