@@ -24,7 +24,7 @@ public class Timer : MonoBehaviour
     {
         if(countdownTimer > 0)
         {
-            countdownTimer -= Time.deltaTime;
+            countdownTimer = Mathf.Max(countdownTimer - Time.deltaTime, 0);
 
             minutes = Mathf.FloorToInt(countdownTimer /60);
             seconds = Mathf.FloorToInt(countdownTimer - minutes * 60);

@@ -75,6 +75,7 @@ namespace UnityEngine
         public static float Log10(float f) { return (float)Math.Log10(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static int Max(int a, int b) { return Math.Max(a, b); }
+        public static float Max(float a, float b) { return Math.Max(a, b); }
     }
 
     public static class Random
