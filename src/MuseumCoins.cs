@@ -34,7 +34,7 @@ public class MuseumCoins : MonoBehaviour
     /// </summary>
     public void Awake(){
         // Sized to the sprite list so every artifact index has a flag; a later museum load
-        // replaces this array with the saved one.
+        // replaces this array with the saved one, grown to fit.
         unlocked = new bool[image1.Length];
         unlockButton.onClick.AddListener(unlocking);
         leftButton.onClick.AddListener(previous);
@@ -189,14 +189,15 @@ public class MuseumCoins : MonoBehaviour
     }
 
     /// <summary>
-    /// Overwrites coins, the transfer flag and unlock flags with saved values; a saved array of a
-    /// different length than image1 replaces the one sized in Awake.
+    /// Overwrites coins, the transfer flag and unlock flags with saved values; a saved array shorter
+    /// than image1 grows to fit it.
     /// </summary>
     public void loadPlayer1(){
         PlayerData data = SaveSystem.loadPlayerMuseum();
         coinAmount = data.coinMuseum;
         coinObtained = data.coinObtained;
         unlocked = data.unlockedArtifacts;
+        System.Array.Resize(ref unlocked, Mathf.Max(unlocked.Length, image1.Length));
         Debug.Log("load museumCoins");
     }
 }

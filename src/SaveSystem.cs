@@ -27,7 +27,7 @@ public static class SaveSystem
         if (File.Exists(location))
         {
             BinaryFormatter pangalan = new BinaryFormatter();
-            FileStream try1 = new FileStream(location, FileMode.Open);
+            using FileStream try1 = new FileStream(location, FileMode.Open);
 
             PlayerData data = pangalan.Deserialize(try1) as PlayerData;
             try1.Close();
@@ -57,7 +57,7 @@ public static class SaveSystem
         if (File.Exists(location))
         {
             BinaryFormatter pangalan = new BinaryFormatter();
-            FileStream try1 = new FileStream(location, FileMode.Open);
+            using FileStream try1 = new FileStream(location, FileMode.Open);
 
             PlayerData data = pangalan.Deserialize(try1) as PlayerData;
             try1.Close();
